@@ -24,10 +24,18 @@ namespace Discovery_Program
 		public const int WM_MSG = USER + 101;
 
 		/// <summary>
+		/// Delivers Msg to this form's window procedure on the form's own thread and waits until
+		/// it has been handled, as User32's SendMessage does.
+		/// </summary>
+		private int SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam)
+		{
+			Message m = Message.Create(hWnd, (int)Msg, (IntPtr)wParam, (IntPtr)lParam);
+			Invoke(new MethodInvoker(delegate { WndProc(ref m); }));
+			return (int)m.Result;
+		}
+		/// <summary>
 		/// No CharSet is given, so strings are marshalled as ANSI, the DllImport default.
 		/// </summary>
-		[DllImport("User32.dll")] 
-		private static extern int SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam);
 		[DllImport("snmpscan.dll")]
 		public static extern bool IsLinuxSys(String IP,String strCommunity);
 		[DllImport("snmpscan.dll")]

@@ -22,6 +22,14 @@ namespace AlertServiceCPP
 		[DllImport("kernel32.dll")]
 		private static extern unsafe uint WaitForSingleObject(void* hHandle, uint dwMilliseconds);
 
+		/// <summary>
+		/// The main entry point for the service.
+		/// </summary>
+		static void Main()
+		{
+			System.ServiceProcess.ServiceBase.Run(new AlertServiceCPPWinService());
+		}
+
 		/// <summary> 
 		/// Clean up any resources being used.
 		/// </summary>

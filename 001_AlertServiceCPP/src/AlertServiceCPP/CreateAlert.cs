@@ -97,6 +97,37 @@ namespace AlertServiceCPP
 
 			return newAlert;
 		}
+
+		/// <summary>
+		/// Maps the five event severities that CEvntLstInfo counts to alert severities. Any other
+		/// name gives defaultSeverity.
+		/// </summary>
+		private AlertSeverity GetAlertSeverityByName(string alertSeverity)
+		{
+			switch(alertSeverity)
+			{
+				case "NonRecoverable":
+					return AlertSeverity.CriticalError;
+				case "Critical":
+					return AlertSeverity.Error;
+				case "Warning":
+					return AlertSeverity.Warning;
+				case "Recovered":
+					return AlertSeverity.Success;
+				case "Information":
+					return AlertSeverity.Information;
+				default:
+					return defaultSeverity;
+			}
+		}
+
+		/// <summary>
+		/// Hands the alert to the MOM server, which raises it on the computer.
+		/// </summary>
+		private void AddAlert(Computer computer, CustomAlert alert)
+		{
+			computer.InsertCustomAlert(alert);
+		}
 		#endregion
 
 		private Computer GetComputerByName(string computerDomain, string computerName)
