@@ -108,9 +108,7 @@ namespace Tests
 			string store = Ui.UseStore(null);
 			ui.Run(() =>
 			{
-				Form1 form = new Form1();
-				form.Show();
-				Ui.Click(form, "Next");
+				Form1 form = Ui.OpenInputPage();
 				Assert.Equal("127.0.0.2: Succeed\n" +
 					"127.0.0.3: It has no ASM agents installed.\n" +
 					"127.0.0.4: It is Windows operating system.\n" +

@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Discovery_Program;
 using Xunit;
 
 // The tests share the MOM store setting, PATH and the one X display, so they run one at a time.
@@ -77,6 +78,17 @@ namespace Tests
 				box.Text = "";
 				Type(box, octets[i]);
 			}
+		}
+
+		/// <summary>
+		/// Opens the wizard and goes on to its Input IP Address page.
+		/// </summary>
+		public static Form1 OpenInputPage()
+		{
+			Form1 form = new Form1();
+			form.Show();
+			Click(form, "Next");
+			return form;
 		}
 
 		public static void Click(Form form, string button)

@@ -82,9 +82,7 @@ namespace Tests
 		{
 			ui.Run(() =>
 			{
-				Form1 form = new Form1();
-				form.Show();
-				Ui.Click(form, "Next");
+				Form1 form = Ui.OpenInputPage();
 				TextBox start1 = Ui.Field<TextBox>(form, "Start1");
 				start1.Focus();
 				Ui.Type(start1, "3x0-0");
@@ -112,9 +110,7 @@ namespace Tests
 		{
 			ui.Run(() =>
 			{
-				Form1 form = new Form1();
-				form.Show();
-				Ui.Click(form, "Next");
+				Form1 form = Ui.OpenInputPage();
 				TextBox end1 = Ui.Field<TextBox>(form, "End1");
 				end1.Focus();
 				Ui.Type(end1, "0");
@@ -130,9 +126,7 @@ namespace Tests
 		{
 			ui.Run(() =>
 			{
-				Form1 form = new Form1();
-				form.Show();
-				Ui.Click(form, "Next");
+				Form1 form = Ui.OpenInputPage();
 				Ui.Enter(form, "Start", "127.0.0.1");
 				Ui.Enter(form, "End", "127.0.0.1");
 				Ui.Field<TextBox>(form, "SNMP").Text = "  ";
@@ -151,9 +145,7 @@ namespace Tests
 			ui.Answer = "No";
 			ui.Run(() =>
 			{
-				Form1 form = new Form1();
-				form.Show();
-				Ui.Click(form, "Next");
+				Form1 form = Ui.OpenInputPage();
 				Ui.Field<CheckBox>(form, "CheckPing").Checked = false;
 				Ui.Field<CheckBox>(form, "CheckLinux").Checked = false;
 				Ui.Field<CheckBox>(form, "CheckASMAgent").Checked = false;
