@@ -75,13 +75,12 @@ namespace Microsoft.EnterpriseManagement.Mom
 		/// <summary>
 		/// Adds an element named strName with the given attributes, as name/value pairs, under parent.
 		/// </summary>
-		internal static XmlElement Append(XmlNode parent, string strName, params string[] attributes)
+		internal static void Append(XmlNode parent, string strName, params string[] attributes)
 		{
 			XmlElement element = parent.OwnerDocument.CreateElement(strName);
 			for(int i = 0; i < attributes.Length; i += 2)
 				element.SetAttribute(attributes[i], attributes[i + 1]);
 			parent.AppendChild(element);
-			return element;
 		}
 
 		/// <summary>
