@@ -84,9 +84,11 @@ namespace Tests
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
 			Process scan = Process.Start(info);
+			bool exited = scan.WaitForExit(120000);
+			if(!exited)
+				scan.Kill();
 			string output = scan.StandardOutput.ReadToEnd();
-			scan.WaitForExit();
-			Assert.True(scan.ExitCode == 0, output);
+			Assert.True(exited && scan.ExitCode == 0, output);
 		}
 
 		public static int Main()
@@ -106,6 +108,9 @@ namespace Tests
 		private void ScanInThisProcess()
 		{
 			string store = Ui.UseStore(null);
+			// As under a debugger on Windows: the scan thread may touch the controls only
+			// through the form's own thread.
+			Control.CheckForIllegalCrossThreadCalls = true;
 			ui.Run(() =>
 			{
 				Form1 form = Ui.OpenInputPage();
@@ -122,7 +127,23 @@ namespace Tests
 				Assert.Equal("127.255.255.255: It cannot be contacted.", Scan(form, "127.255.255.255", "127.255.255.255"));
 				Ui.Click(form, "Previous");
 				Assert.Equal("127.0.0.2: It already exists in the MOM environment.", Scan(form, "127.0.0.2", "127.0.0.2"));
-				form.Dispose();
+				Ui.Click(form, "Previous");
+
+				// Without snmpscan.exe the SNMP walk throws: the host fails and the scan still ends.
+				string path = Environment.GetEnvironmentVariable("PATH");
+				Environment.SetEnvironmentVariable("PATH", "/usr/bin:/bin");
+				Ui.Field<CheckBox>(form, "CheckPing").Checked = false;
+				Assert.Equal("127.0.0.2: Fail", Scan(form, "127.0.0.2", "127.0.0.2"));
+				Environment.SetEnvironmentVariable("PATH", path);
+				Ui.Click(form, "Previous");
+
+				// Cancel during a scan closes the window, and the scan stops with it, so this
+				// process ends.
+				Ui.Enter(form, "Start", "127.0.0.3");
+				Ui.Enter(form, "End", "127.0.0.5");
+				Ui.Click(form, "Next");
+				Assert.True(Ui.WaitFor(() => Ui.Field<Label>(form, "ProcessStatus").Text == "Processing 127.0.0.3", 10));
+				Ui.Click(form, "Cancel");
 			});
 			XmlDocument mom = new XmlDocument();
 			mom.Load(store);

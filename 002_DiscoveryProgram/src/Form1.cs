@@ -30,8 +30,44 @@ namespace Discovery_Program
 		private int SendMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam)
 		{
 			Message m = Message.Create(hWnd, (int)Msg, (IntPtr)wParam, (IntPtr)lParam);
-			Invoke(new MethodInvoker(delegate { WndProc(ref m); }));
+			RunOnForm(delegate { WndProc(ref m); });
 			return (int)m.Result;
+		}
+
+		/// <summary>
+		/// The form's window handle, read on the form's own thread when a scan starts, so that
+		/// the scan thread can address its completion message without touching the form.
+		/// </summary>
+		private IntPtr hWndForm;
+
+		/// <summary>
+		/// Set by Cancel. A running scan then stops before its next address and leaves the
+		/// disposed controls alone.
+		/// </summary>
+		private volatile bool bCancel = false;
+
+		/// <summary>
+		/// Runs method on the form's own thread, which owns the controls, and waits until it has
+		/// run. The scan thread changes the controls only through here, and not at all once
+		/// Cancel has disposed them.
+		/// </summary>
+		private void RunOnForm(MethodInvoker method)
+		{
+			if(bCancel==false)
+				Invoke(method);
+		}
+
+		/// <summary>
+		/// Adds a row with the address and its result to the list, on the form's own thread.
+		/// </summary>
+		private void AddResult(String strIP, String strResult)
+		{
+			// Details view is needed for the second-column result text to show.
+			RunOnForm(delegate
+			{
+				List.View = View.Details;
+				List.Items.Add(strIP).SubItems.Add(strResult);
+			});
 		}
 		/// <summary>
 		/// No CharSet is given, so strings are marshalled as ANSI, the DllImport default.
@@ -1033,8 +1069,11 @@ namespace Discovery_Program
 				InputPanel.Update();
 				ProgressPanel.Update();
 				// The scan runs on its own thread. Previous and Next stay disabled until
-				// DefWndProc receives WM_MSG from ScanTarget or ScanNet.
+				// DefWndProc receives WM_MSG from ScanTarget or ScanNet. It is a background
+				// thread, so it ends with the program when Cancel closes the window.
+				hWndForm = this.Handle;
 				Thread scanTargetThread = new Thread( new ThreadStart(this.ScanTarget));
+				scanTargetThread.IsBackground = true;
 				scanTargetThread.Start();
 				
 			}
@@ -1098,7 +1137,7 @@ namespace Discovery_Program
 		private void ScanTarget()
 		{
 			// Next is enabled only when all eight boxes are non-empty (SetNext), and KeyPress
-			// admits only digits, so these parses expect digit text.
+			// and KeepDigits admit only digits, so these parses expect digit text.
 			int iStart1 = int.Parse(Start1.Text.ToString());
 			int iStart2 = int.Parse(Start2.Text.ToString());
 			int iStart3 = int.Parse(Start3.Text.ToString());
@@ -1118,8 +1157,17 @@ namespace Discovery_Program
 			// away.
 			if(strStart.CompareTo(strEnd)==0)
 			{
-				AddComputer(strStart);
-				SendMessage(this.Handle, WM_MSG, 100, 200);
+				// A check or MOM call that throws fails this address alone, and the scan still
+				// ends.
+				try
+				{
+					AddComputer(strStart);
+				}
+				catch(Exception e1)
+				{
+					AddResult(strStart, "Fail");
+				}
+				SendMessage(hWndForm, WM_MSG, 100, 200);
 				return;
 			}
 
@@ -1195,7 +1243,17 @@ namespace Discovery_Program
 				String strIp, strStart, strEnd;
 
 				strIp = nEnd1.ToString() + "." + nEnd2.ToString() + "." + nEnd3.ToString() + "." + nEnd4.ToString();
-				AddComputer(strIp);
+				if(bCancel==true)
+					return;
+				// As in ScanTarget, an address whose checks throw fails alone.
+				try
+				{
+					AddComputer(strIp);
+				}
+				catch(Exception e1)
+				{
+					AddResult(strIp, "Fail");
+				}
 
 				strStart = nStart1.ToString() + "." + nStart2.ToString() + "." + nStart3.ToString() + "." + nStart4.ToString();
 				strEnd = nEnd1.ToString() + "." + nEnd2.ToString() + "." + nEnd3.ToString() + "." + nEnd4.ToString();
@@ -1207,7 +1265,7 @@ namespace Discovery_Program
 					// Sent from the scan thread. SendMessage waits until the form's window
 					// procedure has handled WM_MSG, so the results page is shown before this
 					// thread ends. The 100 and 200 arguments are not read by DefWndProc.
-					SendMessage(this.Handle, WM_MSG, 100, 200);
+					SendMessage(hWndForm, WM_MSG, 100, 200);
 					break;
 				}
 				nEnd4++;
@@ -1223,8 +1281,11 @@ namespace Discovery_Program
 
 		private void AddComputer(String strIP)
 		{
-			ProcessStatus.Text = "Processing " + strIP;
-			ProcessStatus.Update();
+			RunOnForm(delegate
+			{
+				ProcessStatus.Text = "Processing " + strIP;
+				ProcessStatus.Update();
+			});
 
 			//PING
 			if(CheckPing.Checked==true)
@@ -1233,10 +1294,8 @@ namespace Discovery_Program
 				bPing = CmdPing(strIP);
 				if(bPing==false)
 				{
-					// Details view is needed for the second-column reason text to show. Each check
-					// that fails adds one row with its reason and returns.
-					List.View = View.Details;
-					List.Items.Add(strIP).SubItems.Add("It cannot be contacted.");
+					// Each check that fails adds one row with its reason and returns.
+					AddResult(strIP, "It cannot be contacted.");
 					return;
 				}
 			}
@@ -1255,14 +1314,12 @@ namespace Discovery_Program
 					bWindows = IsWindowsSys(strIP, Snmp);
 					if(bWindows==true)
 					{
-						List.View = View.Details;
-						List.Items.Add(strIP).SubItems.Add("It is Windows operating system.");
+						AddResult(strIP, "It is Windows operating system.");
 						return;
 					}
 					else
 					{
-						List.View = View.Details;
-						List.Items.Add(strIP).SubItems.Add("It doesn't have SNMP properly installed and running, or you inputted incorrect community string.");
+						AddResult(strIP, "It doesn't have SNMP properly installed and running, or you inputted incorrect community string.");
 						return;
 					}
 				}
@@ -1318,8 +1375,7 @@ namespace Discovery_Program
 
 					if(bASM==false)
 					{
-						List.View = View.Details;
-						List.Items.Add(strIP).SubItems.Add("It has no ASM agents installed.");
+						AddResult(strIP, "It has no ASM agents installed.");
 						return;
 					}
 				}
@@ -1329,14 +1385,12 @@ namespace Discovery_Program
 					bWindows = IsWindowsSys(strIP, Snmp);
 					if(bWindows==true)
 					{
-						List.View = View.Details;
-						List.Items.Add(strIP).SubItems.Add("It is Windows operating system.");
+						AddResult(strIP, "It is Windows operating system.");
 						return;
 					}
 					else
 					{
-						List.View = View.Details;
-						List.Items.Add(strIP).SubItems.Add("It doesn't have SNMP properly installed and running, or you inputted incorrect community string.");
+						AddResult(strIP, "It doesn't have SNMP properly installed and running, or you inputted incorrect community string.");
 						return;
 					}
 				}
@@ -1391,8 +1445,7 @@ namespace Discovery_Program
 			catch(Exception e1)
 			{
 
-				List.View = View.Details;
-				List.Items.Add(strIP).SubItems.Add("Fail");
+				AddResult(strIP, "Fail");
 				return;
 			}
 
@@ -1407,8 +1460,7 @@ namespace Discovery_Program
 			thisComputer = computerQuery.GetComputerByNameAndDomain(newComputer.Name, newComputer.Domain); 
 			if(thisComputer!=null)
 			{
-				List.View = View.Details;
-				List.Items.Add(strIP).SubItems.Add("It already exists in the MOM environment.");
+				AddResult(strIP, "It already exists in the MOM environment.");
 				return;
 			}
 
@@ -1419,13 +1471,11 @@ namespace Discovery_Program
 				// Runs only after the insert succeeded. Group problems are reported by
 				// AddtoGroup's own message boxes, and the row still reads Succeed.
 				AddtoGroup(strIP);
-				List.View = View.Details;
-				List.Items.Add(strIP).SubItems.Add("Succeed");
+				AddResult(strIP, "Succeed");
 			}
 			catch(Exception e1)
 			{
-				List.View = View.Details;
-				List.Items.Add(strIP).SubItems.Add("Fail");
+				AddResult(strIP, "Fail");
 			}
 		}
 		
@@ -1568,6 +1618,8 @@ namespace Discovery_Program
 		private void Cancel_Click(object sender, System.EventArgs e)
 		{
 			Cancel.Update();
+			// Stops a running scan before its controls are disposed.
+			bCancel = true;
 			Dispose();
 		}
 		
@@ -1723,6 +1775,8 @@ namespace Discovery_Program
 		private void Start1_TextChanged(object sender, System.EventArgs e)
 		{
 			String strStart1 = Start1.Text.ToString();
+			if(KeepDigits(Start1))
+				return;
 
 			// SetNext runs before the empty check so clearing a box disables Next.
 			SetNext();
@@ -1778,6 +1832,8 @@ namespace Discovery_Program
 		private void Start2_TextChanged(object sender, System.EventArgs e)
 		{
 			String strStart2 = Start2.Text.ToString();
+			if(KeepDigits(Start2))
+				return;
 
 			SetNext();
 					
@@ -1814,6 +1870,8 @@ namespace Discovery_Program
 		private void Start3_TextChanged(object sender, System.EventArgs e)
 		{
 			String strStart3 = Start3.Text.ToString();
+			if(KeepDigits(Start3))
+				return;
 
 			SetNext();
 					
@@ -1849,6 +1907,8 @@ namespace Discovery_Program
 		private void Start4_TextChanged(object sender, System.EventArgs e)
 		{
 			String strStart4 = Start4.Text.ToString();
+			if(KeepDigits(Start4))
+				return;
 
 			SetNext();
 					
@@ -1875,6 +1935,8 @@ namespace Discovery_Program
 		private void End1_TextChanged(object sender, System.EventArgs e)
 		{
 			String strEnd1 = End1.Text.ToString();
+			if(KeepDigits(End1))
+				return;
 
 			SetNext();
 					
@@ -1924,6 +1986,8 @@ namespace Discovery_Program
 		private void End2_TextChanged(object sender, System.EventArgs e)
 		{
 			String strEnd2 = End2.Text.ToString();
+			if(KeepDigits(End2))
+				return;
 
 			SetNext();
 					
@@ -1958,6 +2022,8 @@ namespace Discovery_Program
 		private void End3_TextChanged(object sender, System.EventArgs e)
 		{
 			String strEnd3 = End3.Text.ToString();
+			if(KeepDigits(End3))
+				return;
 
 			SetNext();
 					
@@ -1993,6 +2059,8 @@ namespace Discovery_Program
 		private void End4_TextChanged(object sender, System.EventArgs e)
 		{
 			String strEnd4 = End4.Text.ToString();
+			if(KeepDigits(End4))
+				return;
 
 			SetNext();
 					
@@ -2005,6 +2073,25 @@ namespace Discovery_Program
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				End4.Text = "255";
 			}
+		}
+
+		/// <summary>
+		/// Text pasted into an octet box does not pass its KeyPress filter, so any character but
+		/// a digit is taken out here. Returns true when the text was changed, as the change has
+		/// then raised TextChanged again with the digits alone.
+		/// </summary>
+		private bool KeepDigits(TextBox box)
+		{
+			String strDigits = "";
+			foreach(char ch in box.Text)
+			{
+				if(ch >= '0' && ch <= '9')
+					strDigits += ch;
+			}
+			if(strDigits == box.Text)
+				return false;
+			box.Text = strDigits;
+			return true;
 		}
 
 		/// <summary>
