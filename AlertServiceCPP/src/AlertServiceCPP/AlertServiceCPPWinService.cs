@@ -9,7 +9,7 @@ namespace AlertServiceCPP
 
     public class AlertServiceCPPWinService : System.ServiceProcess.ServiceBase 
     {
-		private const uint WU_MSG_QUITTHREAD = 18;
+		private const uint WM_QUIT = 18;
 		private const uint STOPTHREAD_TIMEOUT = 5000;
 		private const uint WAIT_TIMEOUT = 258;
 
@@ -46,7 +46,7 @@ namespace AlertServiceCPP
 		/// </summary>
 		protected unsafe void StopThreadW(System.UInt32 dwThreadId, void* hThread)
 		{
-			PostThreadMessageW(dwThreadId, WU_MSG_QUITTHREAD, UIntPtr.Zero, IntPtr.Zero);
+			PostThreadMessageW(dwThreadId, WM_QUIT, UIntPtr.Zero, IntPtr.Zero);
 			if(hThread != null)
 			{
 				// 258 is the wait-timeout result; any other result, including a failed wait, ends
@@ -54,7 +54,7 @@ namespace AlertServiceCPP
 				if(WaitForSingleObject(hThread, STOPTHREAD_TIMEOUT) == WAIT_TIMEOUT)
 				{
 					do
-						PostThreadMessageW(dwThreadId, WU_MSG_QUITTHREAD, UIntPtr.Zero, IntPtr.Zero);
+						PostThreadMessageW(dwThreadId, WM_QUIT, UIntPtr.Zero, IntPtr.Zero);
 					while(WaitForSingleObject(hThread, STOPTHREAD_TIMEOUT) == WAIT_TIMEOUT);
 				}
 			}

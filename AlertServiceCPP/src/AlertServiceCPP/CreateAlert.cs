@@ -134,7 +134,7 @@ namespace AlertServiceCPP
 		{
 			
 			
-			ComputerQuery m_ComputerQuery = admin.GetComputerQueryObject();
+			ComputerQuery computerQuery = admin.GetComputerQueryObject();
 
 			// Leading and trailing spaces are removed from both names before the lookup, so "
 			// web01 " matches "web01". A null domain or name throws here.
@@ -142,7 +142,7 @@ namespace AlertServiceCPP
 			computerName = computerName.Trim();
 
 
-			return m_ComputerQuery.GetComputerByNameAndDomain(computerName, computerDomain);
+			return computerQuery.GetComputerByNameAndDomain(computerName, computerDomain);
 			
 			 
 		}
