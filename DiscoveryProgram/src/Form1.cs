@@ -20,8 +20,8 @@ namespace Discovery_Program
 		/// 0x0400 is the Win32 WM_USER base, and WM_MSG sits in the application-private range above
 		/// it. It is used only to signal the end of a scan.
 		/// </summary>
-		public const int USER = 0x0400;
-		public const int WM_MSG = USER + 101;
+		public const int WM_USER = 0x0400;
+		public const int WM_MSG = WM_USER + 101;
 
 		/// <summary>
 		/// Delivers Msg to this form's window procedure on the form's own thread and waits until
