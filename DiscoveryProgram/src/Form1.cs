@@ -1038,7 +1038,7 @@ namespace Discovery_Program
 			else if(InputIPAddress.BackColor==Color.DarkBlue)
 			{
 				//Check if snmp community string is empty. If yes, alert, If not, go to the discovery session
-				String SnmpString = SNMP.Text.ToString().Trim();
+				String SnmpString = SNMP.Text.Trim();
 				// A community that is blank after trimming is refused, and the page does not
 				// change.
 				if(SnmpString=="")
@@ -1138,15 +1138,15 @@ namespace Discovery_Program
 		{
 			// Next is enabled only when all eight boxes are non-empty (SetNext), and KeyPress
 			// and KeepDigits admit only digits, so these parses expect digit text.
-			int iStart1 = int.Parse(Start1.Text.ToString());
-			int iStart2 = int.Parse(Start2.Text.ToString());
-			int iStart3 = int.Parse(Start3.Text.ToString());
-			int iStart4 = int.Parse(Start4.Text.ToString());
+			int iStart1 = int.Parse(Start1.Text);
+			int iStart2 = int.Parse(Start2.Text);
+			int iStart3 = int.Parse(Start3.Text);
+			int iStart4 = int.Parse(Start4.Text);
 
-			int iEnd1 = int.Parse(End1.Text.ToString());
-			int iEnd2 = int.Parse(End2.Text.ToString());
-			int iEnd3 = int.Parse(End3.Text.ToString());
-			int iEnd4 = int.Parse(End4.Text.ToString());
+			int iEnd1 = int.Parse(End1.Text);
+			int iEnd2 = int.Parse(End2.Text);
+			int iEnd3 = int.Parse(End3.Text);
+			int iEnd4 = int.Parse(End4.Text);
 
 			// Rebuilt from the parsed integers, so leading zeros drop out ("010" becomes "10") and
 			// the string equality below matches equal addresses.
@@ -1303,7 +1303,7 @@ namespace Discovery_Program
 			//Check SNMP OS
 			String oid = ".1.3.6.1.2.1.25.6.3.1.2";
 			bool bLinux = false, bWindows = false;
-			String Snmp = SNMP.Text.ToString().Trim();
+			String Snmp = SNMP.Text.Trim();
 
 			if(CheckLinux.Checked==true)
 			{
@@ -1361,7 +1361,7 @@ namespace Discovery_Program
 							for(int i=0; i<xnl2.Count; i++)
 							{
 								//get value
-								strProcess = xnl2[i].InnerText.ToString();
+								strProcess = xnl2[i].InnerText;
 								// This is a case-sensitive substring test, and the first match is
 								// enough. An empty option text matches any output.
 								if(strList.IndexOf(strProcess)>=0)
@@ -1398,7 +1398,7 @@ namespace Discovery_Program
 			}
 
 			//Add Computer
-			Object strName;
+			String strName;
 			// Reverse DNS gives the name, cut at the first dot: "a.b.c" becomes "a". A name
 			// starting with a dot (index 0) is kept whole. Any lookup failure falls back to the IP
 			// string.
@@ -1408,10 +1408,10 @@ namespace Discovery_Program
 				//check IPDNS
 				myIpHostEntry = Dns.GetHostByAddress(strIP);
 				strName = myIpHostEntry.HostName;
-				int index = strName.ToString().IndexOf(".");
+				int index = strName.IndexOf(".");
 				if (index>0)
 				{
-					strName = strName.ToString().Substring(0, index);
+					strName = strName.Substring(0, index);
 				}
 			}
 			catch(Exception e1)
@@ -1421,7 +1421,7 @@ namespace Discovery_Program
 
 			//Add computer in the MOM
 			CustomComputer newComputer = new CustomComputer();
-			newComputer.Name = strName.ToString(); // A named value for type string e.g."server1"
+			newComputer.Name = strName; // A named value for type string e.g."server1"
 			// The domain is always "Unknown". AddtoGroup looks the computer up again by this same
 			// name and "Unknown", so the two must stay in step.
 			newComputer.Domain = "Unknown"; // A named value for type string e.g."domain.microsoft.com"
@@ -1507,17 +1507,17 @@ namespace Discovery_Program
 			
 			// Repeats the name resolution from AddComputer so the lookup uses the same name the
 			// computer was inserted under.
-			Object strName;
+			String strName;
 			IPHostEntry myIpHostEntry;
 			try
 			{
 				//check IPDNS
 				myIpHostEntry = Dns.GetHostByAddress(strIP);
 				strName = myIpHostEntry.HostName;
-				int index = strName.ToString().IndexOf(".");
+				int index = strName.IndexOf(".");
 				if (index>0)
 				{
-					strName = strName.ToString().Substring(0, index);
+					strName = strName.Substring(0, index);
 				}
 			}
 			catch(Exception e1)
@@ -1525,7 +1525,7 @@ namespace Discovery_Program
 				strName = strIP;
 			}
 
-			String strComputerName = strName.ToString();
+			String strComputerName = strName;
 			String strDomainName = "Unknown";
 
 			Computer thisComputer = null;
@@ -1774,7 +1774,7 @@ namespace Discovery_Program
 
 		private void Start1_TextChanged(object sender, System.EventArgs e)
 		{
-			String strStart1 = Start1.Text.ToString();
+			String strStart1 = Start1.Text;
 			if(KeepDigits(Start1))
 				return;
 
@@ -1786,9 +1786,9 @@ namespace Discovery_Program
 
 			// The first octet is capped at 233. Assigning the cap raises TextChanged again, and
 			// that pass sees a valid value.
-			if(int.Parse(Start1.Text.ToString()) > 233)
+			if(int.Parse(Start1.Text) > 233)
 			{
-				String myMessage = Start1.Text.ToString()+" is not a valid entry. Please specify a value between 1 and 233.";
+				String myMessage = Start1.Text+" is not a valid entry. Please specify a value between 1 and 233.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				Start1.Text = "233";
 			}
@@ -1800,7 +1800,7 @@ namespace Discovery_Program
 
 		private void Start1_LostFocus(object sender, System.EventArgs e)
 		{
-			String strStart1 = Start1.Text.ToString();
+			String strStart1 = Start1.Text;
 
 			if(strStart1 == "")
 				return ;
@@ -1808,7 +1808,7 @@ namespace Discovery_Program
 			// Zero is rejected only when the box loses focus, so the first octet ends in 1..233.
 			if(int.Parse(strStart1) == 0)
 			{
-				String myMessage = Start1.Text.ToString()+" is not a valid entry. Please specify a value between 1 and 233.";
+				String myMessage = Start1.Text+" is not a valid entry. Please specify a value between 1 and 233.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				Start1.Text = "1";
 			}
@@ -1831,7 +1831,7 @@ namespace Discovery_Program
 
 		private void Start2_TextChanged(object sender, System.EventArgs e)
 		{
-			String strStart2 = Start2.Text.ToString();
+			String strStart2 = Start2.Text;
 			if(KeepDigits(Start2))
 				return;
 
@@ -1841,9 +1841,9 @@ namespace Discovery_Program
 				return ;
 
 			// Octets two to four are capped at 255, and the replaced text re-raises TextChanged.
-			if(int.Parse(Start2.Text.ToString()) > 255)
+			if(int.Parse(Start2.Text) > 255)
 			{
-				String myMessage = Start2.Text.ToString()+" is not a valid entry. Please specify a value between 0 and 255.";
+				String myMessage = Start2.Text+" is not a valid entry. Please specify a value between 0 and 255.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				Start2.Text = "255";
 			}
@@ -1869,7 +1869,7 @@ namespace Discovery_Program
 
 		private void Start3_TextChanged(object sender, System.EventArgs e)
 		{
-			String strStart3 = Start3.Text.ToString();
+			String strStart3 = Start3.Text;
 			if(KeepDigits(Start3))
 				return;
 
@@ -1878,9 +1878,9 @@ namespace Discovery_Program
 			if(strStart3 == "")
 				return ;
 
-			if(int.Parse(Start3.Text.ToString()) > 255)
+			if(int.Parse(Start3.Text) > 255)
 			{
-				String myMessage = Start3.Text.ToString()+" is not a valid entry. Please specify a value between 0 and 255.";
+				String myMessage = Start3.Text+" is not a valid entry. Please specify a value between 0 and 255.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				Start3.Text = "255";
 			}
@@ -1906,7 +1906,7 @@ namespace Discovery_Program
 
 		private void Start4_TextChanged(object sender, System.EventArgs e)
 		{
-			String strStart4 = Start4.Text.ToString();
+			String strStart4 = Start4.Text;
 			if(KeepDigits(Start4))
 				return;
 
@@ -1915,9 +1915,9 @@ namespace Discovery_Program
 			if(strStart4 == "")
 				return ;
 
-			if(int.Parse(Start4.Text.ToString()) > 255)
+			if(int.Parse(Start4.Text) > 255)
 			{
-				String myMessage = Start4.Text.ToString()+" is not a valid entry. Please specify a value between 0 and 255.";
+				String myMessage = Start4.Text+" is not a valid entry. Please specify a value between 0 and 255.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				Start4.Text = "255";
 			}
@@ -1934,7 +1934,7 @@ namespace Discovery_Program
 
 		private void End1_TextChanged(object sender, System.EventArgs e)
 		{
-			String strEnd1 = End1.Text.ToString();
+			String strEnd1 = End1.Text;
 			if(KeepDigits(End1))
 				return;
 
@@ -1956,14 +1956,14 @@ namespace Discovery_Program
 
 		private void End1_LostFocus(object sender, System.EventArgs e)
 		{
-			String strEnd1 = End1.Text.ToString();
+			String strEnd1 = End1.Text;
 
 			if(strEnd1 == "")
 				return ;
 
 			if(int.Parse(strEnd1) == 0)
 			{
-				String myMessage = End1.Text.ToString()+" is not a valid entry. Please specify a value between 1 and 233.";
+				String myMessage = End1.Text+" is not a valid entry. Please specify a value between 1 and 233.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				End1.Text = "1";
 			}
@@ -1985,7 +1985,7 @@ namespace Discovery_Program
 
 		private void End2_TextChanged(object sender, System.EventArgs e)
 		{
-			String strEnd2 = End2.Text.ToString();
+			String strEnd2 = End2.Text;
 			if(KeepDigits(End2))
 				return;
 
@@ -1994,9 +1994,9 @@ namespace Discovery_Program
 			if(strEnd2 == "")
 				return ;
 
-			if(int.Parse(End2.Text.ToString()) > 255)
+			if(int.Parse(End2.Text) > 255)
 			{
-				String myMessage = End2.Text.ToString()+" is not a valid entry. Please specify a value between 0 and 255.";
+				String myMessage = End2.Text+" is not a valid entry. Please specify a value between 0 and 255.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				End2.Text = "255";
 			}
@@ -2021,7 +2021,7 @@ namespace Discovery_Program
 
 		private void End3_TextChanged(object sender, System.EventArgs e)
 		{
-			String strEnd3 = End3.Text.ToString();
+			String strEnd3 = End3.Text;
 			if(KeepDigits(End3))
 				return;
 
@@ -2030,9 +2030,9 @@ namespace Discovery_Program
 			if(strEnd3 == "")
 				return ;
 
-			if(int.Parse(End3.Text.ToString()) > 255)
+			if(int.Parse(End3.Text) > 255)
 			{
-				String myMessage = End3.Text.ToString()+" is not a valid entry. Please specify a value between 0 and 255.";
+				String myMessage = End3.Text+" is not a valid entry. Please specify a value between 0 and 255.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				End3.Text = "255";
 			}
@@ -2058,7 +2058,7 @@ namespace Discovery_Program
 
 		private void End4_TextChanged(object sender, System.EventArgs e)
 		{
-			String strEnd4 = End4.Text.ToString();
+			String strEnd4 = End4.Text;
 			if(KeepDigits(End4))
 				return;
 
@@ -2067,9 +2067,9 @@ namespace Discovery_Program
 			if(strEnd4 == "")
 				return ;
 
-			if(int.Parse(End4.Text.ToString()) > 255)
+			if(int.Parse(End4.Text) > 255)
 			{
-				String myMessage = End4.Text.ToString()+" is not a valid entry. Please specify a value between 0 and 255.";
+				String myMessage = End4.Text+" is not a valid entry. Please specify a value between 0 and 255.";
 				MessageBox.Show(myMessage, "Error",MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 				End4.Text = "255";
 			}
