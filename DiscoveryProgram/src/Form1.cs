@@ -1428,9 +1428,7 @@ namespace Discovery_Program
 			newComputer.CustomData1 = "The computer is added by user."; // Custom string to be saved, in this case a description
 			newComputer.CustomData2 ="";    // Custom string to be saved
 			// Each insert gets a fresh identifier.
-			Guid id = new Guid();
-			id=Guid.NewGuid();
-			newComputer.Id = id; // An identifier uniquely characterizing the computer
+			newComputer.Id = Guid.NewGuid(); // An identifier uniquely characterizing the computer
 
 			Microsoft.EnterpriseManagement.Mom.Administration myAdmin;
 			ManagementServer managementServer;
