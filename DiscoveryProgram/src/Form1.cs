@@ -1343,25 +1343,25 @@ namespace Discovery_Program
 					// reloaded for every host.
 					path = path + "\\asmagentps.xml";
 
-					XmlDocument xmlDoc2 = new XmlDocument();
+					XmlDocument xmlDoc = new XmlDocument();
 					// A null resolver keeps Load from fetching external DTDs or entities.
-					xmlDoc2.XmlResolver = null;
-					xmlDoc2.Load(path);	
+					xmlDoc.XmlResolver = null;
+					xmlDoc.Load(path);	
 					String strProcess = "";
 					//Find the root ele
-					XmlNode xn2 = xmlDoc2.DocumentElement;
+					XmlNode xnRoot = xmlDoc.DocumentElement;
 					// Only a root named "processes" with "option" children is searched. Any other
 					// root leaves bASM false, and the host is reported as having no agents.
-					if(xn2.Name =="processes")
+					if(xnRoot.Name =="processes")
 					{
 						//find each option ele
-						XmlNodeList xnl2 = xn2.SelectNodes("option");
-						if(xnl2!=null)
+						XmlNodeList xnlOptions = xnRoot.SelectNodes("option");
+						if(xnlOptions!=null)
 						{
-							for(int i=0; i<xnl2.Count; i++)
+							for(int i=0; i<xnlOptions.Count; i++)
 							{
 								//get value
-								strProcess = xnl2[i].InnerText;
+								strProcess = xnlOptions[i].InnerText;
 								// This is a case-sensitive substring test, and the first match is
 								// enough. An empty option text matches any output.
 								if(strList.IndexOf(strProcess)>=0)
