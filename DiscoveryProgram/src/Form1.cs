@@ -1763,7 +1763,7 @@ namespace Discovery_Program
 		private void Start1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 			// '.' is suppressed by the test above but still moves focus to the next octet.
 			if(e.KeyChar == '.')
@@ -1815,13 +1815,13 @@ namespace Discovery_Program
 		private void Start2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 			if(e.KeyChar == '.')
 				Start3.Focus();
 			// Backspace in an empty box moves focus back to the previous octet.
 			int leng = Start2.Text.Length;
-			if(leng == 0 && e.KeyChar == (char)8)
+			if(leng == 0 && e.KeyChar == '\b')
 			{
 				Start1.Focus();
 			}
@@ -1854,12 +1854,12 @@ namespace Discovery_Program
 		private void Start3_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 			if(e.KeyChar == '.')
 				Start4.Focus();
 			int leng = Start3.Text.Length;
-			if(leng == 0 && e.KeyChar == (char)8)
+			if(leng == 0 && e.KeyChar == '\b')
 			{
 				Start2.Focus();
 			}
@@ -1889,14 +1889,14 @@ namespace Discovery_Program
 		private void Start4_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 
 			// Enter in the last start octet jumps to the first end octet.
 			if(e.KeyChar == '\r')
 				End1.Focus();
 			int leng = Start4.Text.Length;
-			if(leng == 0 && e.KeyChar == (char)8)
+			if(leng == 0 && e.KeyChar == '\b')
 			{
 				Start3.Focus();
 			}
@@ -1924,7 +1924,7 @@ namespace Discovery_Program
 		private void End1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 			if(e.KeyChar == '.')
 				End2.Focus();
@@ -1970,12 +1970,12 @@ namespace Discovery_Program
 		private void End2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 			if(e.KeyChar == '.')
 				End3.Focus();
 			int leng = End2.Text.Length;
-			if(leng == 0 && e.KeyChar == (char)8)
+			if(leng == 0 && e.KeyChar == '\b')
 			{
 				End1.Focus();
 			}
@@ -2006,12 +2006,12 @@ namespace Discovery_Program
 		private void End3_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 			if(e.KeyChar == '.')
 				End4.Focus();
 			int leng = End3.Text.Length;
-			if(leng == 0 && e.KeyChar == (char)8)
+			if(leng == 0 && e.KeyChar == '\b')
 			{
 				End2.Focus();
 			}
@@ -2041,14 +2041,14 @@ namespace Discovery_Program
 		private void End4_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			/* The keypressed is a Number or Backspace */
-			if((e.KeyChar<(char)48 || e.KeyChar>(char)57) && e.KeyChar != (char)8)
+			if((e.KeyChar<'0' || e.KeyChar>'9') && e.KeyChar != '\b')
 				e.Handled = true;
 
 			// Tab in the last end octet moves focus to the community box.
 			if(e.KeyChar == '\t')
 				SNMP.Focus();
 			int leng = End4.Text.Length;
-			if(leng == 0 && e.KeyChar == (char)8)
+			if(leng == 0 && e.KeyChar == '\b')
 			{
 				End3.Focus();
 			}
